@@ -15,7 +15,7 @@ namespace CalculatorApp
 
         public static CalculatorContext Context { get; } = new CalculatorContext();
 
-        public static ObservableCollection<CalcExpression> Expressions { get; set; }
+        public static ObservableCollection<CalcExpression> Expressions { get; set; } = new ObservableCollection<CalcExpression>();
 
         /// <summary>
         /// Any change of unit recalculates every expression, because trig results depend on it.
@@ -68,15 +68,15 @@ namespace CalculatorApp
 
         /// <summary>
         /// Variables are cleared and then defined again in rounds by variableCount, 0 first, so a
-        /// definition is evaluated after the ones it depends on. The rounds stop at the first count
-        /// with no definitions, so a gap in the counts skips all higher ones. Ordinary expressions
+        /// definition is evaluated after the ones it depends on. The rounds go on while any
+        /// definition has a higher count, so a gap in the counts skips none. Ordinary expressions
         /// are evaluated last, once every variable exists.
         /// </summary>
         public static void UpdateExpressionResults()
         {
             Calculator.Context.ClearVariables();
 
-            for (int i = 0; Expressions.Where(ex => ex.ParsedExpression is NodeDefineVariable && ex.ParsedExpression.variableCount == i).Count() > 0; ++i)
+            for (int i = 0; Expressions.Where(ex => ex.ParsedExpression is NodeDefineVariable && ex.ParsedExpression.variableCount >= i).Count() > 0; ++i)
             {
                 foreach (CalcExpression ex in Expressions.Where(ex => ex.ParsedExpression is NodeDefineVariable && ex.ParsedExpression.variableCount == i))
                 {

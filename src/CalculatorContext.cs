@@ -108,8 +108,8 @@ namespace CalculatorApp
                 if (Calculator.Context.VariableIsDefined(varName))
                     throw new SyntaxException($"Summation Variable '{varName}' Is Already Defined");
                 
-                double start = paramVals[0];
-                double end = paramVals[1];
+                double start = paramVals[1];
+                double end = paramVals[2];
 
                 double total = 0.0;
 
@@ -141,8 +141,8 @@ namespace CalculatorApp
                 if (Calculator.Context.VariableIsDefined(varName))
                     throw new SyntaxException($"Summation Variable '{varName}' Is Already Defined");
 
-                double start = paramVals[0];
-                double end = paramVals[1];
+                double start = paramVals[1];
+                double end = paramVals[2];
 
                 double total = 1.0;
 
