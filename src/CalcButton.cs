@@ -1,10 +1,12 @@
+using System;
 using System.ComponentModel;
+using Windows.UI.Xaml.Controls;
 
 namespace CalculatorApp
 {
     /// <summary>
     /// A key of the on-screen keypad. FunctionTextDisplay is its current label, which changes with the 2nd mode
-    /// and the angle unit.
+    /// and the angle unit. Pressing it runs its function on the input box, or its second function in 2nd mode.
     /// </summary>
     public class CalcButton : INotifyPropertyChanged
     {
@@ -17,6 +19,8 @@ namespace CalculatorApp
         }
 
         private string functionTextDisplay;
+        private readonly Action<TextBox> function;
+        private readonly Action<TextBox> secondFunction;
 
         public string FunctionText { get; }
         public string SecondFunctionText { get; }
@@ -33,12 +37,19 @@ namespace CalculatorApp
             }
         }
 
-        public CalcButton(string functionText, HighlightType highlight, string secondFunctionText = null)
+        public CalcButton(string functionText, HighlightType highlight, Action<TextBox> function, string secondFunctionText = null, Action<TextBox> secondFunction = null)
         {
             FunctionText = functionText;
             SecondFunctionText = secondFunctionText;
             Highlight = highlight;
             functionTextDisplay = functionText;
+            this.function = function;
+            this.secondFunction = secondFunction;
+        }
+
+        public void Press(TextBox inputTextBox)
+        {
+            (CalcKeys.SecondMode && HasSecondFunction ? secondFunction : function)(inputTextBox);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -23,6 +23,52 @@ namespace CalculatorApp
         public static bool SecondMode { get; private set; }
             = false;
 
+        /// <summary>
+        /// ColumnCount keys a row, RowCount rows.
+        /// </summary>
+        static CalcKeys()
+        {
+            StandardButtons = new List<CalcButton>
+            {
+                new CalcButton("2nd", CalcButton.HighlightType.PRIMARY_DARK, box => Toggle2ndMode()),
+                new CalcButton(Calculator.AngleUnit.ToString().ToLower(), CalcButton.HighlightType.PRIMARY_DARK, box => CycleAngleUnit()),
+                TextKey("(", CalcButton.HighlightType.SECONDARY), TextKey(")", CalcButton.HighlightType.SECONDARY),
+                TextKey(",", CalcButton.HighlightType.SECONDARY),
+                new CalcButton("del", CalcButton.HighlightType.PRIMARY_DARK, box => BackspaceTextInTextBox(box)),
+
+                FunctionKey("sin", "asin"), FunctionKey("cos", "acos"), FunctionKey("tan", "atan"),
+                FunctionKey("csc", "acsc"), FunctionKey("sec", "asec"), FunctionKey("cot", "acot"),
+
+                FunctionKey("sinh", "csch"), FunctionKey("cosh", "sech"), FunctionKey("tanh", "coth"),
+                TextKey("^", CalcButton.HighlightType.SECONDARY), FunctionKey("sqrt", "cbrt"), TextKey("/", CalcButton.HighlightType.SECONDARY),
+
+                FunctionKey("ln", "e^"), TextKey("7"), TextKey("8"), TextKey("9"), FunctionKey("abs"), TextKey("*", CalcButton.HighlightType.SECONDARY),
+
+                FunctionKey("log", "root", "[]()"), TextKey("4"), TextKey("5"), TextKey("6"), FunctionKey("round", "trunc"), TextKey("-", CalcButton.HighlightType.SECONDARY),
+
+                FunctionKey("sum", "prod", "[]()"), TextKey("1"), TextKey("2"), TextKey("3"), FunctionKey("floor", "ceil"), TextKey("+", CalcButton.HighlightType.SECONDARY),
+
+                FunctionKey("comb", "perm"), TextKey("0"), TextKey("."), TextKey("pi"), FunctionKey("min", "max"), TextKey("=", CalcButton.HighlightType.SECONDARY),
+
+                TextKey("x"), TextKey("y"), TextKey("e"), TextKey("tau"), FunctionKey("mod"), FunctionKey("fibonacci", "harmonic")
+            };
+        }
+
+        private static CalcButton TextKey(string text, CalcButton.HighlightType highlight = CalcButton.HighlightType.PRIMARY_LIGHT)
+        {
+            return new CalcButton(text, highlight, box => InputStringToTextBox(box, text));
+        }
+
+        /// <summary>
+        /// Inserts the name and its brackets, with the caret inside the first bracket: "sin(|)", "log[|]()".
+        /// </summary>
+        private static CalcButton FunctionKey(string name, string secondName = null, string brackets = "()")
+        {
+            return new CalcButton(name, CalcButton.HighlightType.PRIMARY,
+                box => InputStringToTextBox(box, name + brackets, 1 - brackets.Length),
+                secondName, box => InputStringToTextBox(box, secondName + brackets, 1 - brackets.Length));
+        }
+
 
         /// <summary>
         /// Inserts at the caret, then moves the caret to the end of the inserted text plus
