@@ -32,10 +32,21 @@ namespace CalculatorApp
                 try
                 {
                     ParsedExpression = Parser.Parse(FormatExpression(expression)); 
-                    Result = "= " + Calculate().ToString();
-                    // Division by zero evaluates to infinity rather than throwing, so it is turned
-                    // into an exception here to be shown as an error.
-                    if (Result == "= ∞") throw new DivideByZeroException("Undefined");
+                    // "y = ..." and "x = ..." are drawn on the graph instead of defining a variable.
+                    if (ParsedExpression is NodeDefineVariable function && (function.GetName() == "y" || function.GetName() == "x"))
+                    {
+                        IsGraphableFunction = true;
+                        Result = "";
+                        Calculator.Context.ParentGraphCanvas.GraphFunction(function.GetName(), function.GetValueNode(), UID.ToString(), Calculator.Context);
+                    }
+                    else
+                    {
+                        IsGraphableFunction = false;
+                        Result = "= " + Calculate().ToString();
+                        // Division by zero evaluates to infinity rather than throwing, so it is turned
+                        // into an exception here to be shown as an error.
+                        if (Result == "= ∞") throw new DivideByZeroException("Undefined");
+                    }
                 }
                 catch (Exception e)
                 {
@@ -59,10 +70,11 @@ namespace CalculatorApp
         public CalcExpression(string expression)
         {
             // Each instance takes the current counter and then increments it, so IDs start at 0 in
-            // creation order.
-            Expression = expression;
+            // creation order. The ID is taken first, since a graph is drawn under it as soon as the
+            // expression is set.
             UID = UniqueID;
             ++UniqueID;
+            Expression = expression;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -1,16 +1,18 @@
 using System.Collections.Generic;
 using System.Linq;
 using Windows.System;
+using Windows.UI;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Navigation;
+using Windows.UI.Xaml.Shapes;
 
 namespace CalculatorApp
 {
     /// <summary>
-    /// The calculator's page, built in code: the input box, the expressions with their results, the keypad and the
-    /// colour scheme box. Its resources hold the brushes that CalcButtonHighlightFormatter reads.
+    /// The calculator's page, built in code: the input box, the expressions with their results, the keypad, the
+    /// colour scheme box and the graph. Its resources hold the brushes that CalcButtonHighlightFormatter reads.
     /// </summary>
     public class MainPage : Page
     {
@@ -55,6 +57,13 @@ namespace CalculatorApp
                 ApplyColorScheme();
             };
             root.Children.Add(colorSchemeBox);
+
+            GraphCanvas graph = new GraphCanvas { Width = 400, Height = 400 };
+            graph.Children.Add(new Canvas { Name = "GraphFunctions" });
+            graph.Children.Add(new Line { X1 = 0, Y1 = graph.XAxisPos, X2 = graph.Width, Y2 = graph.XAxisPos, Stroke = new SolidColorBrush(Colors.Black), StrokeThickness = 1 });
+            graph.Children.Add(new Line { X1 = graph.YAxisPos, Y1 = 0, X2 = graph.YAxisPos, Y2 = graph.Height, Stroke = new SolidColorBrush(Colors.Black), StrokeThickness = 1 });
+            Calculator.Context.ParentGraphCanvas = graph;
+            root.Children.Add(graph);
 
             Content = root;
 

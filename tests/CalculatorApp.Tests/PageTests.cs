@@ -1,7 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
 using Xunit;
 
 namespace CalculatorApp.Tests
@@ -86,6 +88,30 @@ namespace CalculatorApp.Tests
             Assert.Contains("Button: [7] background #FF5D6873 foreground #FFE9ECEF", screen);
             Assert.Contains("Button: [2nd] background #FF0B0C0D foreground #FFE9ECEF", screen);
             Assert.Contains("Button: [+] background #FFFF922B foreground #FF495057", screen);
+        }
+    
+        private static Canvas GraphFunctions => Calculator.Context.ParentGraphCanvas.FindName("GraphFunctions") as Canvas;
+
+        [Fact]
+        public void DrawsGraphsUnderTheirOwnTags()
+        {
+            string[] screen = Run("y = x^2", "x = 3", "1");
+
+            Assert.Single(screen, "Line: (260, 400) - (260, 0)");
+            Assert.Contains("Line: (196, 199) - (200, 200)", screen);
+            Assert.Contains("Line: (0, 200) - (400, 200)", screen);
+            Assert.Contains("TextBlock: y = x^2    ", screen);
+            Assert.Equal(Calculator.Expressions.Take(2).Select(ex => ex.UID.ToString()).OrderBy(tag => tag),
+                         GraphFunctions.Children.Select(child => (child as Canvas).Tag.ToString()).OrderBy(tag => tag));
+        }
+
+        [Fact]
+        public void GraphWithAnErrorShowsItAndDrawsNothing()
+        {
+            string[] screen = Run("x = 1 = 2");
+
+            Assert.Contains("TextBlock: x = 1 = 2    \uF071 Multiple Comparisons Found", screen);
+            Assert.Empty(GraphFunctions.Children);
         }
     }
 }
