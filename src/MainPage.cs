@@ -117,8 +117,10 @@ namespace CalculatorApp
         /// </summary>
         private void AddExpressionRow(CalcExpression expression)
         {
-            TextBlock row = new TextBlock { Text = $"{expression.Expression}    {expression.Result}" };
-            expression.PropertyChanged += (s, e) => row.Text = $"{expression.Expression}    {expression.Result}";
+            TextBlock row = new TextBlock();
+            void Show() => row.Text = $"{expression.Expression}    {expression.Result}";
+            Show();
+            expression.PropertyChanged += (s, e) => Show();
             expressionList.Children.Add(row);
         }
     }

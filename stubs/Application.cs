@@ -5,7 +5,6 @@
 // what the window shows, one element a line in tree order. It renders nothing.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Windows.ApplicationModel.Activation;
 using Windows.UI.Xaml.Controls;
