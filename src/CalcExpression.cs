@@ -43,9 +43,9 @@ namespace CalculatorApp
                     {
                         IsGraphableFunction = false;
                         Result = "= " + Calculate().ToString();
-                        // Division by zero evaluates to infinity rather than throwing, so it is turned
-                        // into an exception here to be shown as an error.
-                        if (Result == "= ∞") throw new DivideByZeroException("Undefined");
+                        // Division by zero evaluates to infinity or NaN rather than throwing, so it is
+                        // turned into an exception here to be shown as an error.
+                        if (Result == "= ∞" || Result == "= -∞" || Result == "= NaN") throw new DivideByZeroException("Undefined");
                     }
                 }
                 catch (Exception e)

@@ -48,51 +48,53 @@ namespace CalculatorApp
                                                                                             SpecialFunctions.Gamma(argVals[0] - argVals[1] + 1)) },
 
             // Trigonometric Functions
+            // The inverse functions take a ratio and give an angle in the current unit, so their
+            // result in radians is divided by one unit in radians. The hyperbolic ones take no angle.
             { "sin", new CalcFunction("sin", 0, 1, (_params, _args, paramVals, argVals) => Math.Sin(Calculator.ConvertAngleToRadians(argVals[0]))) },
 
-            { "asin", new CalcFunction("asin", 0, 1, (_params, _args, paramVals, argVals) => Math.Asin(Calculator.ConvertAngleToRadians(argVals[0]))) },
-            { "arcsin", new CalcFunction("arcsin", 0, 1, (_params, _args, paramVals, argVals) => Math.Asin(Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "asin", new CalcFunction("asin", 0, 1, (_params, _args, paramVals, argVals) => Math.Asin(argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
+            { "arcsin", new CalcFunction("arcsin", 0, 1, (_params, _args, paramVals, argVals) => Math.Asin(argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
 
-            { "sinh", new CalcFunction("sinh", 0, 1, (_params, _args, paramVals, argVals) => Math.Sinh(Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "sinh", new CalcFunction("sinh", 0, 1, (_params, _args, paramVals, argVals) => Math.Sinh(argVals[0])) },
 
             { "cos", new CalcFunction("cos", 0, 1, (_params, _args, paramVals, argVals) => Math.Cos(Calculator.ConvertAngleToRadians(argVals[0]))) },
 
-            { "acos", new CalcFunction("acos", 0, 1, (_params, _args, paramVals, argVals) => Math.Acos(Calculator.ConvertAngleToRadians(argVals[0]))) },
-            { "arccos", new CalcFunction("arccos", 0, 1, (_params, _args, paramVals, argVals) => Math.Acos(Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "acos", new CalcFunction("acos", 0, 1, (_params, _args, paramVals, argVals) => Math.Acos(argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
+            { "arccos", new CalcFunction("arccos", 0, 1, (_params, _args, paramVals, argVals) => Math.Acos(argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
 
-            { "cosh", new CalcFunction("cosh", 0, 1, (_params, _args, paramVals, argVals) => Math.Cosh(Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "cosh", new CalcFunction("cosh", 0, 1, (_params, _args, paramVals, argVals) => Math.Cosh(argVals[0])) },
 
             { "tan", new CalcFunction("tan", 0, 1, (_params, _args, paramVals, argVals) => Calculator.IsAngleTangentUndefined(argVals[0]) ? 
                                                                                             double.PositiveInfinity : 
                                                                                             Math.Tan(Calculator.ConvertAngleToRadians(argVals[0]))) },
 
-            { "atan", new CalcFunction("atan", 0, 1, (_params, _args, paramVals, argVals) => Math.Atan(Calculator.ConvertAngleToRadians(argVals[0]))) },
-            { "arctan", new CalcFunction("arctan", 0, 1, (_params, _args, paramVals, argVals) => Math.Atan(Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "atan", new CalcFunction("atan", 0, 1, (_params, _args, paramVals, argVals) => Math.Atan(argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
+            { "arctan", new CalcFunction("arctan", 0, 1, (_params, _args, paramVals, argVals) => Math.Atan(argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
 
-            { "tanh", new CalcFunction("tanh", 0, 1, (_params, _args, paramVals, argVals) => Math.Tanh(Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "tanh", new CalcFunction("tanh", 0, 1, (_params, _args, paramVals, argVals) => Math.Tanh(argVals[0])) },
 
             { "csc", new CalcFunction("csc", 0, 1, (_params, _args, paramVals, argVals) => 1.0 / Math.Sin(Calculator.ConvertAngleToRadians(argVals[0]))) },
 
-            { "acsc", new CalcFunction("acsc", 0, 1, (_params, _args, paramVals, argVals) => Math.Asin(1.0 / Calculator.ConvertAngleToRadians(argVals[0]))) },
-            { "arccsc", new CalcFunction("arccsc", 0, 1, (_params, _args, paramVals, argVals) => Math.Asin(1.0 / Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "acsc", new CalcFunction("acsc", 0, 1, (_params, _args, paramVals, argVals) => Math.Asin(1.0 / argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
+            { "arccsc", new CalcFunction("arccsc", 0, 1, (_params, _args, paramVals, argVals) => Math.Asin(1.0 / argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
 
-            { "csch", new CalcFunction("csch", 0, 1, (_params, _args, paramVals, argVals) => 1.0 / Math.Sinh(Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "csch", new CalcFunction("csch", 0, 1, (_params, _args, paramVals, argVals) => 1.0 / Math.Sinh(argVals[0])) },
 
             { "sec", new CalcFunction("sec", 0, 1, (_params, _args, paramVals, argVals) => 1.0 / Math.Cos(Calculator.ConvertAngleToRadians(argVals[0]))) },
 
-            { "asec", new CalcFunction("asec", 0, 1, (_params, _args, paramVals, argVals) => Math.Acos(1.0 / Calculator.ConvertAngleToRadians(argVals[0]))) },
-            { "arcsec", new CalcFunction("arcsec", 0, 1, (_params, _args, paramVals, argVals) => Math.Acos(1.0 / Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "asec", new CalcFunction("asec", 0, 1, (_params, _args, paramVals, argVals) => Math.Acos(1.0 / argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
+            { "arcsec", new CalcFunction("arcsec", 0, 1, (_params, _args, paramVals, argVals) => Math.Acos(1.0 / argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
 
-            { "sech", new CalcFunction("sech", 0, 1, (_params, _args, paramVals, argVals) => 1.0 / Math.Cosh(Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "sech", new CalcFunction("sech", 0, 1, (_params, _args, paramVals, argVals) => 1.0 / Math.Cosh(argVals[0])) },
 
             { "cot", new CalcFunction("cot", 0, 1, (_params, _args, paramVals, argVals) => Calculator.IsAngleCotangentUndefined(argVals[0]) ? 
                                                                                             double.PositiveInfinity : 
                                                                                             1.0 / Math.Tan(Calculator.ConvertAngleToRadians(argVals[0]))) },
 
-            { "acot", new CalcFunction("acot", 0, 1, (_params, _args, paramVals, argVals) => Math.Atan(1.0 / Calculator.ConvertAngleToRadians(argVals[0]))) },
-            { "arccot", new CalcFunction("arccot", 0, 1, (_params, _args, paramVals, argVals) => Math.Atan(1.0 / Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "acot", new CalcFunction("acot", 0, 1, (_params, _args, paramVals, argVals) => Math.Atan(1.0 / argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
+            { "arccot", new CalcFunction("arccot", 0, 1, (_params, _args, paramVals, argVals) => Math.Atan(1.0 / argVals[0]) / Calculator.ConvertAngleToRadians(1)) },
 
-            { "coth", new CalcFunction("coth", 0, 1, (_params, _args, paramVals, argVals) => 1.0 / Math.Tanh(Calculator.ConvertAngleToRadians(argVals[0]))) },
+            { "coth", new CalcFunction("coth", 0, 1, (_params, _args, paramVals, argVals) => 1.0 / Math.Tanh(argVals[0])) },
 
             // Summation and Product Notation Funtions
 
@@ -189,8 +191,12 @@ namespace CalculatorApp
 
             // Power Functions
             { "sqrt", new CalcFunction("sqrt", 0, 1, (_params, _args, paramVals, argVals) => Math.Sqrt(argVals[0])) },
-            { "cbrt", new CalcFunction("cbrt", 0, 1, (_params, _args, paramVals, argVals) => Math.Pow(argVals[0], 1.0 / 3.0)) },
-            { "root", new CalcFunction("root", 1, 1, (_params, _args, paramVals, argVals) => Math.Pow(argVals[0], 1.0 / paramVals[0])) }
+            { "cbrt", new CalcFunction("cbrt", 0, 1, (_params, _args, paramVals, argVals) => argVals[0] < 0 ?
+                                                                                            -Math.Pow(-argVals[0], 1.0 / 3.0) :
+                                                                                            Math.Pow(argVals[0], 1.0 / 3.0)) },
+            { "root", new CalcFunction("root", 1, 1, (_params, _args, paramVals, argVals) => argVals[0] < 0 && Math.Abs(paramVals[0] % 2) == 1 ?
+                                                                                            -Math.Pow(-argVals[0], 1.0 / paramVals[0]) :
+                                                                                            Math.Pow(argVals[0], 1.0 / paramVals[0])) }
         };
 
         public CalculatorContext()

@@ -82,25 +82,31 @@ namespace CalculatorApp
             else if (name == "y")
             {
                 double delta = XDelta;
-                for (double j = GraphMinX; j <= GraphMaxX; j += delta)
+                try
                 {
-                    double x1 = j, x2 = j + delta;
-                    ctx.SetVariable("x", x1);
-                    double y1 = (double)funcNode.Eval(ctx);
-                    ctx.SetVariable("x", x2);
-                    double y2 = (double)funcNode.Eval(ctx);
-
-                    // A segment is kept if either end lies inside the y-range, so it may run past
-                    // the canvas edge.
-                    if ((y1 >= GraphMinY && y1 <= GraphMaxY) || (y2 >= GraphMinY && y2 <= GraphMaxY))
+                    for (double j = GraphMinX; j <= GraphMaxX; j += delta)
                     {
-                        c.Children.Add(GetLineSegment(x1, y1, x2, y2));
+                        double x1 = j, x2 = j + delta;
+                        ctx.SetVariable("x", x1);
+                        double y1 = (double)funcNode.Eval(ctx);
+                        ctx.SetVariable("x", x2);
+                        double y2 = (double)funcNode.Eval(ctx);
+
+                        // A segment is kept if either end lies inside the y-range, so it may run past
+                        // the canvas edge.
+                        if ((y1 >= GraphMinY && y1 <= GraphMaxY) || (y2 >= GraphMinY && y2 <= GraphMaxY))
+                        {
+                            c.Children.Add(GetLineSegment(x1, y1, x2, y2));
+                        }
                     }
+                    (FindName("GraphFunctions") as Canvas).Children.Add(c);
                 }
-                (FindName("GraphFunctions") as Canvas).Children.Add(c);
-                // Not reached if an evaluation throws. In that case "x" stays set and no new child
-                // is added.
-                ctx.RemoveVariable("x");
+                finally
+                {
+                    // Also reached if an evaluation throws, so "x" does not stay set in the shared
+                    // context; then no new child is added.
+                    ctx.RemoveVariable("x");
+                }
             }
         }
 

@@ -32,6 +32,11 @@ namespace CalculatorApp.Tests
         [InlineData("log[2](8)", "= 3")]
         [InlineData("sum[i,1,4](i)", "= 10")]
         [InlineData("prod[i,1,4](i)", "= 24")]
+        [InlineData("acos(0)", "= 90")]
+        [InlineData("atan(1)", "= 45")]
+        [InlineData("sinh(1)", "= 1.1752011936438014")]
+        [InlineData("cbrt(-27)", "= -3")]
+        [InlineData("root[3](-27)", "= -3")]
         public void EvaluatesExpressions(string text, string result)
         {
             Assert.Equal(result, Add(text).Result);

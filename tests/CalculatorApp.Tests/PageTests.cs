@@ -58,7 +58,7 @@ namespace CalculatorApp.Tests
             Assert.Contains(secondMode, line => line.StartsWith("Button: [atan]"));
 
             string[] screen = Run("[asin]", "1", "[2nd]", "[sin]", "30");
-            Assert.Contains(screen, line => line.StartsWith("TextBlock: asin(1)    = "));
+            Assert.Contains("TextBlock: asin(1)    = 90", screen);
             Assert.Contains("TextBlock: sin(30)    = 0.49999999999999994", screen);
             Assert.Contains(screen, line => line.StartsWith("Button: [sin]"));
         }
