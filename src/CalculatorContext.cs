@@ -14,9 +14,9 @@ namespace CalculatorApp
 
         public readonly Dictionary<string, double> constantVariables = new Dictionary<string, double>() 
         {
-            { "pi", 3.14159265358979323846 },   // Constant pi
-            { "e", 2.71828182845904523536 },    // Constant e
-            { "tau", 6.28318530717958647692 },  // Constant tau = 2pi
+            { "pi", Math.PI },
+            { "e", Math.E },
+            { "tau", Math.Tau },
             { "gr", 1.61803398874989484820 },   // Golden Ratio
         };
 
