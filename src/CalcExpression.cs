@@ -14,7 +14,7 @@ namespace CalculatorApp
     public class CalcExpression : INotifyPropertyChanged
     {
         private string expression;
-        private static uint UniqueID { get; set; } = 0;
+        private static uint NextUID { get; set; } = 0;
 
         public uint UID { get; }
 
@@ -72,8 +72,8 @@ namespace CalculatorApp
             // Each instance takes the current counter and then increments it, so IDs start at 0 in
             // creation order. The ID is taken first, since a graph is drawn under it as soon as the
             // expression is set.
-            UID = UniqueID;
-            ++UniqueID;
+            UID = NextUID;
+            ++NextUID;
             Expression = expression;
         }
 

@@ -102,19 +102,19 @@ namespace CalculatorApp
         /// but a count larger than the caret position makes Remove throw before the clamp below is
         /// reached.
         /// </summary>
-        private static void BackspaceTextInTextBox(TextBox query, int count = 1)
+        private static void BackspaceTextInTextBox(TextBox inputTextBox, int count = 1)
         {
-            if (query != null && query.SelectionStart != 0)
+            if (inputTextBox != null && inputTextBox.SelectionStart != 0)
             {
-                int selectionStart = query.SelectionStart;
-                query.Text = query.Text.Remove(query.SelectionStart - count, count);
+                int selectionStart = inputTextBox.SelectionStart;
+                inputTextBox.Text = inputTextBox.Text.Remove(inputTextBox.SelectionStart - count, count);
 
                 if (selectionStart - count < 0)
                     selectionStart = 0;
                 else
                     selectionStart -= count;
 
-                query.SelectionStart = selectionStart;
+                inputTextBox.SelectionStart = selectionStart;
             }
         }
 
