@@ -96,7 +96,7 @@ namespace CalculatorApp
 
             { "coth", new CalcFunction("coth", 0, 1, (_params, _args, paramVals, argVals) => 1.0 / Math.Tanh(argVals[0])) },
 
-            // Summation and Product Notation Funtions
+            // Summation and Product Notation Functions
 
             { "sum", new CalcFunction("sum", 3, 1, (_params, _args, paramVals, argVals) => 
             {
@@ -201,7 +201,6 @@ namespace CalculatorApp
 
         public CalculatorContext()
         {
-            return;
         }
 
         public bool VariableIsDefined(string name)
@@ -219,7 +218,6 @@ namespace CalculatorApp
         {
             // Removing a name that is not present is not an error; the bool result is discarded.
             _ = customVariables.Remove(name);
-            return;
         }
 
         public void ClearVariables()
